@@ -1,0 +1,209 @@
+using System;
+using System.Linq;
+
+namespace IPToUSB
+{
+    public class GetExportFilesArg : EventArgs
+    {
+        public static ushort MAX_EXPORT_FILES_COUNT = 64;
+        public ushort filesCount;
+        public string[] name;
+        public ushort[] status;
+        public string[] createTime;
+        public string[] sizeBytes;
+        public string[] duration;
+        public ushort[] width;
+        public ushort[] height;
+        public string[] interval;
+        public string[] codec;
+        public ushort[] sendStatus;
+        public string[] sendAddTime;
+        public string[] sendLastTime;
+        public ushort[] exptStatus;
+        public string[] exptAddTime;
+        public string[] exptLastTime;
+        public ushort totalCountOnGoing;
+        public ushort totalCountDone;
+        public ushort start;
+        public ushort count;
+
+        public GetExportFilesArg()
+        {
+        }
+        ~GetExportFilesArg()
+        {
+            Dispose();
+        }
+        public virtual void Dispose()
+        {
+            name = null;
+            status = null;
+            createTime = null;
+            sizeBytes = null;
+            duration = null;
+            width = null;
+            height = null;
+            interval = null;
+            codec = null;
+            sendStatus = null;
+            sendAddTime = null;
+            sendLastTime = null;
+            exptStatus = null;
+            exptAddTime = null;
+            exptLastTime = null;
+        }
+        public GetExportFilesArg(RetStructGetExportFiles stru)
+        {
+            filesCount = (ushort)stru.mediaFiles.Count();
+            if (filesCount > MAX_EXPORT_FILES_COUNT)
+            {
+                filesCount = MAX_EXPORT_FILES_COUNT;
+            }
+            name = new string[filesCount];
+            status = new ushort[filesCount];
+            createTime = new string[filesCount];
+            sizeBytes = new string[filesCount];
+            duration = new string[filesCount];
+            width = new ushort[filesCount];
+            height = new ushort[filesCount];
+            interval = new string[filesCount];
+            codec = new string[filesCount];
+            sendStatus = new ushort[filesCount];
+            sendAddTime = new string[filesCount];
+            sendLastTime = new string[filesCount];
+            exptStatus = new ushort[filesCount];
+            exptAddTime = new string[filesCount];
+            exptLastTime = new string[filesCount];
+            for (ushort f = 0; f < filesCount; f++)
+            {
+                name[f] = stru.mediaFiles[f].name;
+                status[f] = stru.mediaFiles[f].status;
+                createTime[f] = stru.mediaFiles[f].createTime;
+                sizeBytes[f] = stru.mediaFiles[f].sizeBytes;
+                duration[f] = stru.mediaFiles[f].duration;
+                width[f] = stru.mediaFiles[f].width;
+                height[f] = stru.mediaFiles[f].height;
+                interval[f] = stru.mediaFiles[f].interval;
+                codec[f] = stru.mediaFiles[f].codec;
+                sendStatus[f] = stru.mediaFiles[f].sendStatus;
+                sendAddTime[f] = stru.mediaFiles[f].sendAddTime;
+                sendLastTime[f] = stru.mediaFiles[f].sendLastTime;
+                exptStatus[f] = stru.mediaFiles[f].exptStatus;
+                exptAddTime[f] = stru.mediaFiles[f].exptAddTime;
+                exptLastTime[f] = stru.mediaFiles[f].exptLastTime;
+            }
+            totalCountOnGoing = stru.totalCountOnGoing;
+            totalCountDone = stru.totalCountDone;
+            start = stru.start;
+            count = stru.count;
+        }
+    }
+    public class SAnnotationDevice
+    {
+        public ushort count;
+        public SAnnotationDeviceInfo[] info;
+        public SAnnotationStreamInfo stream;
+        public SAnnotationDevice() { }
+        ~SAnnotationDevice()
+        {
+            for (ushort f = 0; f < count; f++)
+            {
+                info[f] = null;
+            }
+            info = null;
+            stream = null;
+        }
+    }
+
+    public class BoundDevicesArg : EventArgs
+    {
+        public static ushort MAX_BOUND_DEVICE_COUNT = 6;
+        public ushort maxDevicesBindToStream;
+        public ushort deviceCount;
+        public SAnnotationDevice[] devices;
+
+        public BoundDevicesArg()
+        {
+        }
+        ~BoundDevicesArg()
+        {
+            Dispose();
+        }
+        public virtual void Dispose()
+        {
+            for(ushort f = 0; f < deviceCount; f++)
+            {
+                devices[f] = null;
+            }
+            devices = null;
+        }
+        public BoundDevicesArg(RetStructBoundDevices stru)
+        {
+            maxDevicesBindToStream = stru.maxDevicesBindToStream;
+            deviceCount = (ushort)stru.device.Count();
+            devices = new SAnnotationDevice[deviceCount];
+            for (ushort f = 0; f < deviceCount; f++)
+            {
+                ushort h = (ushort)stru.device[f].info.Count();
+                devices[f] = new SAnnotationDevice();
+                devices[f].stream = new SAnnotationStreamInfo();
+                devices[f].info = new SAnnotationDeviceInfo[h];
+                for (ushort g = 0; g < h; g++)
+                {
+                    devices[f].info[g] = new SAnnotationDeviceInfo();
+                }
+                devices[f].count = h;
+                devices[f].stream.streamIdx = stru.device[f].stream.idx;
+                devices[f].stream.streamName = stru.device[f].stream.name;
+                devices[f].stream.streamAlias = stru.device[f].stream.alias;
+                if (stru.device[f].stream.selected == "True" || stru.device[f].stream.selected == "true")
+                {
+                    devices[f].stream.selected = 1;
+                }
+                else
+                {
+                    devices[f].stream.selected = 0;
+                }
+                if (stru.device[f].stream.isAnnotator == "True" || stru.device[f].stream.isAnnotator == "true")
+                {
+                    devices[f].stream.isAnnotator = 1;
+                }
+                else
+                {
+                    devices[f].stream.isAnnotator = 0;
+                }
+                for (ushort g = 0; g < h; g++)
+                {
+                    devices[f].info[g].serialNumber = stru.device[f].info[g].serialNumber;
+                    devices[f].info[g].deviceName = stru.device[f].info[g].deviceName;
+                    if (stru.device[f].info[g].isAnnotator == "True" || stru.device[f].info[g].isAnnotator == "true")
+                    {
+                        devices[f].info[g].isAnnotator = 1;
+                    }
+                    else
+                    {
+                        devices[f].info[g].isAnnotator = 0;
+                    }
+                    devices[f].info[g].deviceState = stru.device[f].info[g].state;
+                    devices[f].info[g].annotationState = stru.device[f].info[g].annotation.state;
+                    if (stru.device[f].info[g].annotation.config.enableDraw == "True" || stru.device[f].info[g].annotation.config.enableDraw == "true")
+                    {
+                        devices[f].info[g].enableDraw = 1;
+                    }
+                    else
+                    {
+                        devices[f].info[g].enableDraw = 0;
+                    }
+                    if (stru.device[f].info[g].annotation.config.enableZoom == "True" || stru.device[f].info[g].annotation.config.enableZoom == "true")
+                    {
+                        devices[f].info[g].enableZoom = 1;
+                    }
+                    else
+                    {
+                        devices[f].info[g].enableZoom = 0;
+                    }
+                }
+            }
+        }
+    }
+}
