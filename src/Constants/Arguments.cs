@@ -98,6 +98,37 @@ namespace IPToUSB
             count = stru.count;
         }
     }
+    public class ExportStatusArg : EventArgs
+    {
+        public ushort state;
+        public ushort totalCountOnGoing;
+        public ushort totalCountDone;
+
+        public ExportStatusArg(RetStructExportStatus stru)
+        {
+            state = stru.state;
+            totalCountOnGoing = stru.totalCountOnGoing;
+            totalCountDone = stru.totalCountDone;
+        }
+    }
+    public class SAnnotationDeviceInfo
+    {
+        public string serialNumber;
+        public string deviceName;
+        public ushort isAnnotator;
+        public ushort deviceState;
+        public ushort annotationState;
+        public ushort enableDraw;
+        public ushort enableZoom;
+    }
+    public class SAnnotationStreamInfo
+    {
+        public ushort streamIdx;
+        public string streamName;
+        public string streamAlias;
+        public ushort selected;
+        public ushort isAnnotator;
+    }
     public class SAnnotationDevice
     {
         public ushort count;

@@ -1082,5 +1082,447 @@ namespace IPToUSB
         public List<short> tx;
     }
 
+    public class RetStruct_dante_out_audio_desc : RetStructAudioDesc
+    {
+    }
+
+    public class RetStruct_dante_out_audio_matrix : RetStructAudioMatrix
+    {
+    }
+
+    public class RetStruct_dante_out_audio_meter : RetStructAudioMeter
+    {
+    }
+
+    public class RetStruct_dante_out_audio_meter_limit : RetStructAudioMeterLimit
+    {
+    }
+
+    public class BodyStructDanteOutSetAudioMatrixMatrixInfo
+    {
+        [JsonProperty(PropertyName="tx-idx")]
+        public ushort tx_idx;
+
+        [JsonProperty(PropertyName="rx-idx")]
+        public ushort rx_idx;
+
+        [JsonProperty(PropertyName="is-use")]
+        public ushort is_use;
+    }
+
+    public class BodyStructDanteOutSetAudioMatrix
+    {
+        public List<BodyStructDanteOutSetAudioMatrixMatrixInfo> matrix;
+    }
+
+    public class BodyStructDanteOutAudioMeterLimit
+    {
+        [JsonProperty(PropertyName="tx-idx")]
+        public ushort tx_idx;
+    }
+
+    public class BodyStructDanteOutVolumeMeterInfo : AudioMeterInfo
+    {
+    }
+
+    public class BodyStructDanteOutVolumeTx
+    {
+        [JsonProperty(PropertyName="tx-channels")]
+        public List<BodyStructDanteOutVolumeMeterInfo> tx_channels;
+    }
+
+    public class BodyStructDanteOutVolumeMix
+    {
+        [JsonProperty(PropertyName="tx-idx")]
+        public ushort tx_idx;
+
+        [JsonProperty(PropertyName="rx-channels")]
+        public List<BodyStructDanteOutVolumeMeterInfo> rx_channels;
+    }
+
+    public class BodyStructDeviceName
+    {
+        public string name;
+    }
+
+    public class BodyStructUSBMode : USBMode
+    {
+    }
+
+    public class VideoConfigBody
+    {
+        public bool h_flip;
+
+        public bool v_flip;
+
+        public string ar_convert_mode;
+    }
+
+    public class BodyStructVideoConfig
+    {
+        public VideoConfigBody data;
+    }
+
+    public class NDIConfigBody
+    {
+        public bool enable;
+
+        public string discovery_server;
+
+        public string groups;
+    }
+
+    public class BodyStructNDIConfig
+    {
+        public NDIConfigBody data;
+    }
+
+    public class BodyStructSourceList
+    {
+        public string type;
+    }
+
+    public class BodyStructUSBNetworkConfig
+    {
+        public string iface;
+        public string ipaddr;
+    }
+
+    public class BodyStructEthernetNetworkConfig : BodyStructUSBNetworkConfig
+    {
+        [JsonProperty(PropertyName="use-dhcp")]
+        public bool use_dhcp;
+        public string netmask;
+        public string gateway;
+        public string dns1;
+        public string dns2;
+    }
+
+    public class RetStructVideoDesc : RetStruct
+    {
+        [JsonProperty(PropertyName="max-tx-channels")]
+        public ushort maxTxChannels;
+        public List<VideoChannelInfo> tx;
+
+        [JsonProperty(PropertyName="max-rx-channels")]
+        public ushort maxRxChannels;
+        public List<VideoChannelInfo> rx;
+    }
+
+    public class SetVideoMatrixInfo
+    {
+        [JsonProperty(PropertyName="is-use")]
+        public ushort isUse;
+
+        [JsonProperty(PropertyName="tx-idx")]
+        public ushort txIdx;
+
+        [JsonProperty(PropertyName="tx-type")]
+        public ushort txType;
+
+        [JsonProperty(PropertyName="rx-idx")]
+        public ushort rxIdx;
+
+        [JsonProperty(PropertyName="rx-type")]
+        public ushort rxType;
+    }
+
+    public class BodyStructSetVideoMatrix
+    {
+        public List<SetVideoMatrixInfo> matrix;
+    }
+
+    public class RetStructVideoMatrix : RetStruct
+    {
+        public List<SetVideoMatrixInfo> matrix;
+
+        [JsonProperty(PropertyName="tx-channels")]
+        public List<VideoChannelItem> txChannels;
+
+        [JsonProperty(PropertyName="rx-channels")]
+        public List<VideoChannelItem> rxChannels;
+    }
+
+    public class DiskInfo
+    {
+        [JsonProperty(PropertyName="disk-status")]
+        public ushort diskStatus;
+
+        [JsonProperty(PropertyName="disk-type")]
+        public ushort diskType;
+
+        [JsonProperty(PropertyName="total-size")]
+        public string totalSize;
+
+        [JsonProperty(PropertyName="used-size")]
+        public string usedSize;
+
+        [JsonProperty(PropertyName="free-size")]
+        public string freeSize;
+
+        [JsonProperty(PropertyName="resv-size")]
+        public string resvSize;
+
+        [JsonProperty(PropertyName="block-size")]
+        public string blockSize;
+        public ushort usage;
+
+        [JsonProperty(PropertyName="sys-path")]
+        public string sysPath;
+
+        [JsonProperty(PropertyName="mount-path")]
+        public string mountPath;
+
+        [JsonProperty(PropertyName="fs-type")]
+        public string fsType;
+
+        [JsonProperty(PropertyName="fs-label")]
+        public string fsLabel;
+
+        [JsonProperty(PropertyName="write-bps")]
+        public string writeBps;
+
+        [JsonProperty(PropertyName="read-bps")]
+        public string readBps;
+
+        [JsonProperty(PropertyName="free-sec")]
+        public string freeSec;
+
+        [JsonProperty(PropertyName="file-count")]
+        public ushort fileCount;
+
+        [JsonProperty(PropertyName="begin-time")]
+        public string beginTime;
+
+        [JsonProperty(PropertyName="end-time")]
+        public string endTime;
+
+        [JsonProperty(PropertyName="total-cache-time")]
+        public string totalCacheTime;
+    }
+
+    public class DiskFormatStatus
+    {
+        public ushort state;
+
+        [JsonProperty(PropertyName="disk-type")]
+        public ushort diskType;
+        public ushort percent;
+    }
+
+    public class DiskTestStatus : DiskFormatStatus
+    {
+        [JsonProperty(PropertyName="write-bps")]
+        public string writeBps;
+
+        [JsonProperty(PropertyName="read-bps")]
+        public string readBps;
+    }
+
+    public class RetStructDiskStatus : RetStruct
+    {
+        public List<DiskInfo> info;
+        public DiskFormatStatus format;
+        public DiskTestStatus test;
+    }
+
+    public class BodyStructGetExportFiles
+    {
+        public ushort start;
+        public ushort count;
+    }
+
+    public class BodyStructGetMediaFiles : BodyStructGetExportFiles
+    {
+        [JsonProperty(PropertyName="disk-type")]
+        public ushort diskType;
+    }
+
+    public class MediaFileInfo
+    {
+        public string name;
+        public ushort status;
+
+        [JsonProperty(PropertyName="create-time")]
+        public string createTime;
+
+        [JsonProperty(PropertyName="size-bytes")]
+        public string sizeBytes;
+        public string duration;
+        public ushort width;
+        public ushort height;
+        public string interval;
+        public string codec;
+
+        [JsonProperty(PropertyName="send-status")]
+        public ushort sendStatus;
+
+        [JsonProperty(PropertyName="send-add-time")]
+        public string sendAddTime;
+
+        [JsonProperty(PropertyName="send-last-time")]
+        public string sendLastTime;
+
+        [JsonProperty(PropertyName="expt-status")]
+        public ushort exptStatus;
+
+        [JsonProperty(PropertyName="expt-add-time")]
+        public string exptAddTime;
+
+        [JsonProperty(PropertyName="expt-last-time")]
+        public string exptLastTime;
+    }
+
+    public class RetStructGetMediaFiles : RetStruct
+    {
+        [JsonProperty(PropertyName="media-files")]
+        public List<MediaFileInfo> mediaFiles;
+        public string path;
+
+        [JsonProperty(PropertyName="download-path")]
+        public string downloadPath;
+
+        [JsonProperty(PropertyName="total-count")]
+        public ushort totalCount;
+        public ushort start;
+        public ushort count;
+    }
+
+    public class BodyStructChannelEnable
+    {
+        [JsonProperty(PropertyName="is-use")]
+        public ushort isUse;
+    }
+
+    public class RecordStatus
+    {
+        public ushort state;
+
+        [JsonProperty(PropertyName="disk-type")]
+        public ushort diskType;
+
+        [JsonProperty(PropertyName="run-ms")]
+        public string runMs;
+
+        [JsonProperty(PropertyName="up-time-ms")]
+        public string upTimeMs;
+
+        [JsonProperty(PropertyName="size-bytes")]
+        public string sizeBytes;
+    }
+
+    public class RetStructChannelStatus : RetStruct
+    {
+        public List<RecordStatus> record;
+    }
+
+    public class RetStructExportStatus : RetStruct
+    {
+        public ushort state;
+
+        [JsonProperty(PropertyName="total-count-on-going")]
+        public ushort totalCountOnGoing;
+
+        [JsonProperty(PropertyName="total-count-done")]
+        public ushort totalCountDone;
+    }
+
+    public class RetStructGetExportFiles : RetStructExportStatus
+    {
+        [JsonProperty(PropertyName="media-files")]
+        public List<MediaFileInfo> mediaFiles;
+        public ushort start;
+        public ushort count;
+    }
+
+    public class BodyStructAddExportFiles
+    {
+        [JsonProperty(PropertyName="media-files")]
+        public List<string> mediaFiles;
+    }
+
+    public class BodyStructDelExportFiles : BodyStructAddExportFiles
+    {
+    }
+
+    public class AnnotationConfig
+    {
+        [JsonProperty(PropertyName="enable-draw")]
+        public string enableDraw;
+
+        [JsonProperty(PropertyName="enable-zoom")]
+        public string enableZoom;
+    }
+
+    public class AnnotationInfo
+    {
+        public ushort state;
+        public AnnotationConfig config;
+    }
+
+    public class BoundDeviceInfo
+    {
+        [JsonProperty(PropertyName="serial-number")]
+        public string serialNumber;
+
+        [JsonProperty(PropertyName="device-name")]
+        public string deviceName;
+
+        [JsonProperty(PropertyName="is-annotator")]
+        public string isAnnotator;
+        public ushort state;
+        public AnnotationInfo annotation;
+    }
+
+    public class BoundStreamInfo
+    {
+        public ushort idx;
+        public string name;
+        public string @alias;
+        public string selected;
+
+        [JsonProperty(PropertyName="is-annotator")]
+        public string isAnnotator;
+    }
+
+    public class BoundDevice
+    {
+        public List<BoundDeviceInfo> info;
+        public BoundStreamInfo stream;
+    }
+
+    public class RetStructBoundDevices : RetStruct
+    {
+        [JsonProperty(PropertyName="max-devices-bind-to-stream")]
+        public ushort maxDevicesBindToStream;
+        public List<BoundDevice> device;
+    }
+
+    public class BodyStructAnnotationStart
+    {
+        [JsonProperty(PropertyName="stream-idx")]
+        public ushort streamIdx;
+    }
+
+    public class BodyStructAnnotationStop : BodyStructAnnotationStart
+    {
+    }
+
+    public class BodyStructSelectDevice : BodyStructAnnotationStart
+    {
+        public bool selected;
+    }
+
+    public class BodyStructAnnotationEnableDraw
+    {
+        [JsonProperty(PropertyName="serial-number")]
+        public string serialNumber;
+        public bool enable;
+    }
+
+    public class BodyStructAnnotationEnableZoom : BodyStructAnnotationEnableDraw
+    {
+    }
+
 
 }

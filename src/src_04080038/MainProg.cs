@@ -448,10 +448,10 @@ namespace IPToUSB
             {
                 BodyStructDanteOutSetAudioMatrix body = new BodyStructDanteOutSetAudioMatrix();
                 body.matrix = new List<BodyStructDanteOutSetAudioMatrixMatrixInfo>();
-                BodyStructDanteOutSetAudioMatrixMatrixInfo info = new BodyStructDanteOutSetAudioMatrixMatrixInfo();
                 //Add SetMatrixInfo
                 for (ushort i = 0; i < count; ++i)
                 {
+                    BodyStructDanteOutSetAudioMatrixMatrixInfo info = new BodyStructDanteOutSetAudioMatrixMatrixInfo();
                     info.tx_idx = tx_idx[i];
                     info.rx_idx = rx_idx[i];
                     info.is_use = is_use[i];
@@ -587,10 +587,10 @@ namespace IPToUSB
             {
                 BodyStructDanteOutVolumeTx body = new BodyStructDanteOutVolumeTx();
                 body.tx_channels = new List<BodyStructDanteOutVolumeMeterInfo>();
-                BodyStructDanteOutVolumeMeterInfo info = new BodyStructDanteOutVolumeMeterInfo();
                 //Add SetMatrixInfo
                 for (ushort i = 0; i < count; ++i)
                 {
+                    BodyStructDanteOutVolumeMeterInfo info = new BodyStructDanteOutVolumeMeterInfo();
                     info.idx = idx[i];
                     info.mute = mute[i];
                     info.gain = gain[i];
@@ -633,11 +633,11 @@ namespace IPToUSB
             {
                 BodyStructDanteOutVolumeMix body = new BodyStructDanteOutVolumeMix();
                 body.rx_channels = new List<BodyStructDanteOutVolumeMeterInfo>();
-                BodyStructDanteOutVolumeMeterInfo info = new BodyStructDanteOutVolumeMeterInfo();
                 //Add SetMatrixInfo
                 body.tx_idx = tx_idx;
                 for (ushort i = 0; i < count; ++i)
                 {
+                    BodyStructDanteOutVolumeMeterInfo info = new BodyStructDanteOutVolumeMeterInfo();
                     info.idx = rx_idx[i];
                     info.mute = rx_mute[i];
                     info.gain = rx_gain[i];
@@ -2386,13 +2386,13 @@ namespace IPToUSB
         private MW_STATUS_ENUM SetAudioMatrix(ushort[] txIdx, ushort[] rxIdx, ushort[] isUse, ushort count)
         {
             BodyStructSetMatrix body = new BodyStructSetMatrix();
-            SetMatrixInfo info = new SetMatrixInfo();
             try
             {
                 body.matrix = new List<SetMatrixInfo>();
                 //Add SetMatrixInfo
                 for (ushort i = 0; i < count; ++i)
                 {
+                    SetMatrixInfo info = new SetMatrixInfo();
                     info.txIdx = txIdx[i];
                     info.rxIdx = rxIdx[i];
                     info.isUse = isUse[i];
@@ -2667,13 +2667,13 @@ namespace IPToUSB
         private MW_STATUS_ENUM SetVideoMatrix(ushort[] isUse, ushort[] txIdx, ushort[] txType, ushort[] rxIdx, ushort[] rxType, ushort count)
         {
             BodyStructSetVideoMatrix body = new BodyStructSetVideoMatrix();
-            SetVideoMatrixInfo info = new SetVideoMatrixInfo();
             try
             {
                 body.matrix = new List<SetVideoMatrixInfo>();
                 //Add SetMatrixInfo
                 for (ushort i = 0; i < count; ++i)
                 {
+                    SetVideoMatrixInfo info = new SetVideoMatrixInfo();
                     info.isUse = isUse[i];
                     info.txIdx = txIdx[i];
                     info.txType = txType[i];

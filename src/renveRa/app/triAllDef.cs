@@ -657,6 +657,7 @@ namespace IPToUSB
                 id[i] = stru.source[i].id;
                 type[i] = stru.source[i].type;
                 name[i] = stru.source[i].name;
+                isUse[i] = stru.source[i].isUse;
                 streamIdx[i] = stru.source[i].streamIdx;
                 bufferDuration[i] = stru.source[i].bufferDuration;
                 ndiName[i] = stru.source[i].ndiHx.source.ndiName;

@@ -24,6 +24,13 @@ namespace IPToUSB
         }
     }
 
+    public class AudioChannelItem
+    {
+        public ushort streamIdx;
+        public string name;
+        public string alias;
+    }
+
     public class AudioMatrixArg : EventArgs
     {
         public static ushort MAX_ITEM_COUNT = 16;

@@ -4,6 +4,23 @@ using System.Linq;
 
 namespace IPToUSB
 {
+    public class VideoMatrixItem
+    {
+        public ushort isUse;
+        public ushort rxType;
+        public ushort rxIdx;
+        public ushort txType;
+        public ushort txIdx;
+    }
+
+    public class VideoChannelItem
+    {
+        public ushort type;
+        public ushort idx;
+        public string name;
+        public string alias;
+    }
+
     public class VideoMatrixArg : EventArgs
     {
         public static ushort MAX_ITEM_COUNT = 16;
