@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
-using IPToUSB;
 using Newtonsoft.Json.Linq;
 
 namespace IPToUSB.Tests

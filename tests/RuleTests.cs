@@ -1,5 +1,4 @@
 using System.Linq;
-using IPToUSB;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -25,12 +24,13 @@ namespace IPToUSB.Tests
         }
 
         [Theory]
-        [InlineData(55)]
-        [InlineData(56)]
-        [InlineData(64)]
-        public void LoginHashesPasswordsAcrossBlocks(int length)
+        [InlineData(55, "x9!")]
+        [InlineData(56, "x9!")]
+        [InlineData(64, "x9!")]
+        [InlineData(8, "pässwörd")]
+        public void LoginHashesPasswordsAcrossBlocks(int length, string tail)
         {
-            Start(new string('p', length - 3) + "x9!");
+            Start(new string('p', length - tail.Length) + tail);
             Assert.Equal(0, prog.sLogin());
         }
 
@@ -77,8 +77,10 @@ namespace IPToUSB.Tests
         {
             HdmiRxInfoArg rx = null;
             SinkInfoArg sinks = null;
+            BoundDevicesArg devices = null;
             prog.HdmiRxInfoCallBack = arg => rx = arg;
             prog.SinkInfoCallBack = arg => sinks = arg;
+            prog.BoundDevicesCallBack = arg => devices = arg;
             prog.sLogin();
             JArray inputs = (JArray)Data("/api/hdmi-rx/info")["hdmi-rx"];
             string[] locked = { "True", "true", "yes", "TRUE", "false", "1" };
@@ -100,6 +102,13 @@ namespace IPToUSB.Tests
             }
             Assert.Equal(0, prog.sSinkInfo(0, 1));
             Assert.Equal(SinkInfoArg.MAX_SINK_COUNT, sinks.count);
+            JArray bound = (JArray)Data("/api/annotation/bound-devices")["device"];
+            while (bound.Count <= BoundDevicesArg.MAX_BOUND_DEVICE_COUNT)
+            {
+                bound.Add(bound[0].DeepClone());
+            }
+            Assert.Equal(0, prog.sBoundDevices());
+            Assert.Equal(BoundDevicesArg.MAX_BOUND_DEVICE_COUNT, devices.deviceCount);
         }
 
         [Fact]

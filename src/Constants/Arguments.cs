@@ -172,6 +172,10 @@ namespace IPToUSB
         {
             maxDevicesBindToStream = stru.maxDevicesBindToStream;
             deviceCount = (ushort)stru.device.Count();
+            if (deviceCount > MAX_BOUND_DEVICE_COUNT)
+            {
+                deviceCount = MAX_BOUND_DEVICE_COUNT;
+            }
             devices = new SAnnotationDevice[deviceCount];
             for (ushort f = 0; f < deviceCount; f++)
             {

@@ -1209,19 +1209,10 @@ namespace IPToUSB
         public List<VideoChannelInfo> rx;
     }
 
-    public class SetVideoMatrixInfo
+    public class SetVideoMatrixInfo : SetMatrixInfo
     {
-        [JsonProperty(PropertyName="is-use")]
-        public ushort isUse;
-
-        [JsonProperty(PropertyName="tx-idx")]
-        public ushort txIdx;
-
         [JsonProperty(PropertyName="tx-type")]
         public ushort txType;
-
-        [JsonProperty(PropertyName="rx-idx")]
-        public ushort rxIdx;
 
         [JsonProperty(PropertyName="rx-type")]
         public ushort rxType;

@@ -4321,7 +4321,8 @@ namespace IPToUSB
 
             string ret = "";
             uint[] res = new uint[8];
-            SHA256.zsha256(Encoding.UTF8.GetBytes(password), (uint)password.Length, res);
+            byte[] bytes = Encoding.UTF8.GetBytes(password);
+            SHA256.zsha256(bytes, (uint)bytes.Length, res);
             for (int i = 0; i < res.Length; ++i)
             {
                 ret = ret + res[i].ToString("x8");
