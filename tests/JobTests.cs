@@ -455,6 +455,9 @@ namespace IPToUSB.Tests
             Assert.Equal(new object[] { "A1B2C3D403", true }, new object[] { (string)Sent("/api/annotation/enable-draw")["serial-number"], (bool)Sent("/api/annotation/enable-draw")["enable"] });
             Assert.Equal(0, prog.sAnnotationEnableZoom(0, 1, 0));
             Assert.Equal(new object[] { "A1B2C3D402", false }, new object[] { (string)Sent("/api/annotation/enable-zoom")["serial-number"], (bool)Sent("/api/annotation/enable-zoom")["enable"] });
+            //The finalizer calls Dispose again after the caller's own
+            got.Dispose();
+            got.Dispose();
         }
 
         [Fact]

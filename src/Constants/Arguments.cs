@@ -167,6 +167,7 @@ namespace IPToUSB
                 devices[f] = null;
             }
             devices = null;
+            deviceCount = 0;
         }
         public BoundDevicesArg(RetStructBoundDevices stru)
         {
