@@ -1028,7 +1028,7 @@ namespace IPToUSB
         [JsonProperty(PropertyName="stream-idx")]
         public ushort streamIdx;
         public string name;
-        public string @alias;
+        public string alias;
     }
 
     public class MatrixGainInfo
@@ -1469,7 +1469,7 @@ namespace IPToUSB
     {
         public ushort idx;
         public string name;
-        public string @alias;
+        public string alias;
         public string selected;
 
         [JsonProperty(PropertyName="is-annotator")]

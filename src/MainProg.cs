@@ -220,7 +220,7 @@ namespace IPToUSB
                     String tempString = HttpPost("/api/user/login", BodyJsonText, null);
                     if (tempString != null)
                     {
-                        RetStructLogin result = JsonConvert.DeserializeObject<RetStructLogin>(@tempString);
+                        RetStructLogin result = JsonConvert.DeserializeObject<RetStructLogin>(tempString);
                         if (result != null)
                         {
                             m_code = result.code;
@@ -252,7 +252,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/user/logout", string.Empty);
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -285,7 +285,7 @@ namespace IPToUSB
                 String tempString = HttpPost("/api/ping", string.Empty, null);
                 if (tempString != null)
                 {
-                    RetStructPing result = JsonConvert.DeserializeObject<RetStructPing>(@tempString);
+                    RetStructPing result = JsonConvert.DeserializeObject<RetStructPing>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " code=" + result.code;
@@ -316,7 +316,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/reboot", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructReboot result = JsonConvert.DeserializeObject<RetStructReboot>(@tempString);
+                    RetStructReboot result = JsonConvert.DeserializeObject<RetStructReboot>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -360,7 +360,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = "obtain_audio_matrix_details() response " + tempString;
-                    RetStruct_dante_out_audio_desc result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_desc>(@tempString);
+                    RetStruct_dante_out_audio_desc result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_desc>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -405,7 +405,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = m_message + " " + (++step) + " dante_out_audio_matrix() response " + tempString.Substring(0, Math.Min(50, tempString.Length));
-                    RetStruct_dante_out_audio_matrix result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_matrix>(@tempString);
+                    RetStruct_dante_out_audio_matrix result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_matrix>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -462,7 +462,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = m_message + " " + (++step) + "  response " + tempString;
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -496,7 +496,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = m_message + " " + (++step) + " dante_out_audio_meter() response " + tempString + ", IP=" + GetHostIP();
-                    RetStruct_dante_out_audio_meter result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_meter>(@tempString);
+                    RetStruct_dante_out_audio_meter result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_meter>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -544,7 +544,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = m_message + " " + (++step) + " dante_out_audio_meter_limit() response " + tempString;
-                    RetStruct_dante_out_audio_meter_limit result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_meter_limit>(@tempString);
+                    RetStruct_dante_out_audio_meter_limit result = JsonConvert.DeserializeObject<RetStruct_dante_out_audio_meter_limit>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -601,7 +601,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = m_message + " " + (++step) + " dante_out_volume_tx() response " + tempString;
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -648,7 +648,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
                     m_message = m_message + " " + (++step) + "  response " + tempString;
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -683,7 +683,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructDeviceInfo result = JsonConvert.DeserializeObject<RetStructDeviceInfo>(@tempString);
+                    RetStructDeviceInfo result = JsonConvert.DeserializeObject<RetStructDeviceInfo>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -724,7 +724,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(@tempString);
+                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0 && delegate_info_callback != null)
@@ -768,7 +768,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(@tempString);
+                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -804,7 +804,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructSummaryGet result = JsonConvert.DeserializeObject<RetStructSummaryGet>(@tempString);
+                    RetStructSummaryGet result = JsonConvert.DeserializeObject<RetStructSummaryGet>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -845,7 +845,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructUSBModeGet result = JsonConvert.DeserializeObject<RetStructUSBModeGet>(@tempString);
+                    RetStructUSBModeGet result = JsonConvert.DeserializeObject<RetStructUSBModeGet>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0 && delegate_usb_mode_get_callback != null)
@@ -889,7 +889,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(@tempString);
+                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -926,7 +926,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructVideoConfigGet result = JsonConvert.DeserializeObject<RetStructVideoConfigGet>(@tempString);
+                    RetStructVideoConfigGet result = JsonConvert.DeserializeObject<RetStructVideoConfigGet>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -974,7 +974,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(@tempString);
+                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -1011,7 +1011,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructNDIConfigGet result = JsonConvert.DeserializeObject<RetStructNDIConfigGet>(@tempString);
+                    RetStructNDIConfigGet result = JsonConvert.DeserializeObject<RetStructNDIConfigGet>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1059,7 +1059,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(@tempString);
+                    RetStructInfo result = JsonConvert.DeserializeObject<RetStructInfo>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -1111,7 +1111,7 @@ namespace IPToUSB
                     JObject o = JObject.Parse(tempString);
                     if (o.SelectToken("data") != null)
                     {
-                        RetStructSourceListGet result = JsonConvert.DeserializeObject<RetStructSourceListGet>(@tempString);
+                        RetStructSourceListGet result = JsonConvert.DeserializeObject<RetStructSourceListGet>(tempString);
                         if (result != null)
                         {
                             m_code = result.code;
@@ -1135,7 +1135,7 @@ namespace IPToUSB
                     {
                         m_message = m_message + " " + (++step) + " data is empty.";
                         m_code = o["code"].ToString();
-                        RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                        RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                         return result.status;
                     }
                 }
@@ -1219,7 +1219,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1314,7 +1314,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1353,7 +1353,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1393,7 +1393,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1430,7 +1430,7 @@ namespace IPToUSB
                 if (tempString != null)
                 {
 
-                    RetStructStreamStatusGet result = JsonConvert.DeserializeObject<RetStructStreamStatusGet>(@tempString);
+                    RetStructStreamStatusGet result = JsonConvert.DeserializeObject<RetStructStreamStatusGet>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1471,7 +1471,7 @@ namespace IPToUSB
                 string tempString = HttpPostWithCookie(API, string.Empty);
                 if (tempString != null)
                 {
-                    RetStructNetworkCardInfo result = JsonConvert.DeserializeObject<RetStructNetworkCardInfo>(@tempString);
+                    RetStructNetworkCardInfo result = JsonConvert.DeserializeObject<RetStructNetworkCardInfo>(tempString);
                     if (result != null)
                     {
                         m_code = result.code;
@@ -1525,7 +1525,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -1565,7 +1565,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(@tempString);
+                    RetStruct2 result = JsonConvert.DeserializeObject<RetStruct2>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + " " + ((MW_STATUS_ENUM)result.status).ToString();
@@ -1601,7 +1601,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructFactoryResetPermission result = JsonConvert.DeserializeObject<RetStructFactoryResetPermission>(@tempString);
+                    RetStructFactoryResetPermission result = JsonConvert.DeserializeObject<RetStructFactoryResetPermission>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0 && FactoryResetPermissionCallBack != null)
@@ -1640,7 +1640,7 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + "  response=" + tempString;
                 if (tempString != null)
                 {
-                    RetStructFactoryReset result = JsonConvert.DeserializeObject<RetStructFactoryReset>(@tempString);
+                    RetStructFactoryReset result = JsonConvert.DeserializeObject<RetStructFactoryReset>(tempString);
                     if (result != null)
                     {
                         m_message = m_message + " " + (++step) + "  ret=" + ((MW_STATUS_ENUM)result.status).ToString();
@@ -1678,7 +1678,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/hdmi-rx/desc", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructHdmiRxDesc result = JsonConvert.DeserializeObject<RetStructHdmiRxDesc>(@tempString);
+                    RetStructHdmiRxDesc result = JsonConvert.DeserializeObject<RetStructHdmiRxDesc>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -1726,7 +1726,7 @@ namespace IPToUSB
                 }
                 if (tempString != null)
                 {
-                    RetStructHdmiRxInfo result = JsonConvert.DeserializeObject<RetStructHdmiRxInfo>(@tempString);
+                    RetStructHdmiRxInfo result = JsonConvert.DeserializeObject<RetStructHdmiRxInfo>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -1772,7 +1772,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/hdmi-rx/set-name", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -1801,7 +1801,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/hdmi-tx/desc", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructHdmiTxDesc result = JsonConvert.DeserializeObject<RetStructHdmiTxDesc>(@tempString);
+                    RetStructHdmiTxDesc result = JsonConvert.DeserializeObject<RetStructHdmiTxDesc>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -1849,7 +1849,7 @@ namespace IPToUSB
                 }
                 if (tempString != null)
                 {
-                    RetStructHdmiTxInfo result = JsonConvert.DeserializeObject<RetStructHdmiTxInfo>(@tempString);
+                    RetStructHdmiTxInfo result = JsonConvert.DeserializeObject<RetStructHdmiTxInfo>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -1895,7 +1895,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/hdmi-tx/set-name", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -1940,7 +1940,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/hdmi-tx/set-video-mode", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -1971,7 +1971,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/stream/desc", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructDesc result = JsonConvert.DeserializeObject<RetStructDesc>(@tempString);
+                    RetStructDesc result = JsonConvert.DeserializeObject<RetStructDesc>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2008,7 +2008,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/stream/get-ndi-sources", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructNdiSources result = JsonConvert.DeserializeObject<RetStructNdiSources>(@tempString);
+                    RetStructNdiSources result = JsonConvert.DeserializeObject<RetStructNdiSources>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2055,7 +2055,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/stream/set-ndi-config", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2084,7 +2084,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/stream/get-ndi-config", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructNdiConfig result = JsonConvert.DeserializeObject<RetStructNdiConfig>(@tempString);
+                    RetStructNdiConfig result = JsonConvert.DeserializeObject<RetStructNdiConfig>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2132,7 +2132,7 @@ namespace IPToUSB
                 }
                 if (tempString != null)
                 {
-                    RetStructSinkInfo result = JsonConvert.DeserializeObject<RetStructSinkInfo>(@tempString);
+                    RetStructSinkInfo result = JsonConvert.DeserializeObject<RetStructSinkInfo>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2174,7 +2174,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/stream/sink-status", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructSinkStatus result = JsonConvert.DeserializeObject<RetStructSinkStatus>(@tempString);
+                    RetStructSinkStatus result = JsonConvert.DeserializeObject<RetStructSinkStatus>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2227,7 +2227,7 @@ namespace IPToUSB
                 }
                 if (tempString != null)
                 {
-                    RetStructSourceInfo result = JsonConvert.DeserializeObject<RetStructSourceInfo>(@tempString);
+                    RetStructSourceInfo result = JsonConvert.DeserializeObject<RetStructSourceInfo>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2269,7 +2269,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/stream/source-status", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructSourceStatus result = JsonConvert.DeserializeObject<RetStructSourceStatus>(@tempString);
+                    RetStructSourceStatus result = JsonConvert.DeserializeObject<RetStructSourceStatus>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2311,7 +2311,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/audio-desc", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructAudioDesc result = JsonConvert.DeserializeObject<RetStructAudioDesc>(@tempString);
+                    RetStructAudioDesc result = JsonConvert.DeserializeObject<RetStructAudioDesc>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2348,7 +2348,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/audio-matrix", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructAudioMatrix result = JsonConvert.DeserializeObject<RetStructAudioMatrix>(@tempString);
+                    RetStructAudioMatrix result = JsonConvert.DeserializeObject<RetStructAudioMatrix>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2402,7 +2402,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/set-audio-matrix", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2431,7 +2431,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/audio-meter", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructAudioMeter result = JsonConvert.DeserializeObject<RetStructAudioMeter>(@tempString);
+                    RetStructAudioMeter result = JsonConvert.DeserializeObject<RetStructAudioMeter>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2476,7 +2476,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/audio-meter-limit", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStructAudioMeterLimit result = JsonConvert.DeserializeObject<RetStructAudioMeterLimit>(@tempString);
+                    RetStructAudioMeterLimit result = JsonConvert.DeserializeObject<RetStructAudioMeterLimit>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2526,7 +2526,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/volume-tx", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2563,7 +2563,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/volume-mix", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2592,7 +2592,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/io-desc", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructVideoDesc result = JsonConvert.DeserializeObject<RetStructVideoDesc>(@tempString);
+                    RetStructVideoDesc result = JsonConvert.DeserializeObject<RetStructVideoDesc>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2629,7 +2629,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/io-matrix", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructVideoMatrix result = JsonConvert.DeserializeObject<RetStructVideoMatrix>(@tempString);
+                    RetStructVideoMatrix result = JsonConvert.DeserializeObject<RetStructVideoMatrix>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2685,7 +2685,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/matrix/set-io-matrix", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2714,7 +2714,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/record/disk-status", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructDiskStatus result = JsonConvert.DeserializeObject<RetStructDiskStatus>(@tempString);
+                    RetStructDiskStatus result = JsonConvert.DeserializeObject<RetStructDiskStatus>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2768,7 +2768,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/record/get-media-files", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStructGetMediaFiles result = JsonConvert.DeserializeObject<RetStructGetMediaFiles>(@tempString);
+                    RetStructGetMediaFiles result = JsonConvert.DeserializeObject<RetStructGetMediaFiles>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2813,7 +2813,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/record/channel-enable", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2842,7 +2842,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/record/channel-status", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructChannelStatus result = JsonConvert.DeserializeObject<RetStructChannelStatus>(@tempString);
+                    RetStructChannelStatus result = JsonConvert.DeserializeObject<RetStructChannelStatus>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2884,7 +2884,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/record/do-snapshot", string.Empty);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -2913,7 +2913,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/export/status", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructExportStatus result = JsonConvert.DeserializeObject<RetStructExportStatus>(@tempString);
+                    RetStructExportStatus result = JsonConvert.DeserializeObject<RetStructExportStatus>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -2964,7 +2964,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/export/add-files", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -3002,7 +3002,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/export/del-files", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -3035,7 +3035,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/export/get-files", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStructGetExportFiles result = JsonConvert.DeserializeObject<RetStructGetExportFiles>(@tempString);
+                    RetStructGetExportFiles result = JsonConvert.DeserializeObject<RetStructGetExportFiles>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -3077,7 +3077,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/annotation/bound-devices", string.Empty);
                 if (tempString != null)
                 {
-                    RetStructBoundDevices result = JsonConvert.DeserializeObject<RetStructBoundDevices>(@tempString);
+                    RetStructBoundDevices result = JsonConvert.DeserializeObject<RetStructBoundDevices>(tempString);
                     if (result != null)
                     {
                         if (result.status == 0)
@@ -3129,7 +3129,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/annotation/select-stream", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -3168,7 +3168,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/annotation/start-stream", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -3206,7 +3206,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/annotation/stop-stream", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -3239,7 +3239,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/annotation/enable-draw", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
@@ -3272,7 +3272,7 @@ namespace IPToUSB
                 String tempString = HttpPostWithCookie("/api/annotation/enable-zoom", BodyJsonText);
                 if (tempString != null)
                 {
-                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(@tempString);
+                    RetStruct result = JsonConvert.DeserializeObject<RetStruct>(tempString);
                     if (result != null)
                     {
                         return (MW_STATUS_ENUM)result.status;
