@@ -379,19 +379,19 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
                     m_message = "dante_out_audio_desc() response is null.";
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = "dante_out_audio_desc() Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //dante_out_audio_matrix
@@ -424,19 +424,19 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
                     m_message = m_message + " " + (++step) + " dante_out_audio_matrix() response is null.";
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + " dante_out_audio_matrix() Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //dante_out_set_audio_matrix
@@ -470,19 +470,19 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
                     m_message = m_message + " " + (++step) + "  response is null.";
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //dante_out_audio_meter
@@ -515,18 +515,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + " dante_out_audio_meter() Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -563,18 +563,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + " dante_out_audio_meter_limit() Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -609,18 +609,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -656,18 +656,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  Exception " + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -697,18 +697,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -738,18 +738,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -777,18 +777,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -818,18 +818,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -859,18 +859,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -898,18 +898,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //video-config-get
@@ -940,18 +940,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //video-config-set
@@ -983,18 +983,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //ndi-config-get
@@ -1025,18 +1025,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //ndi-config-set
@@ -1068,18 +1068,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //source-list-get
@@ -1091,7 +1091,7 @@ namespace IPToUSB
             {
                 m_message = m_message + " " + (++step) + " invalid type.";
                 m_code = "invalid type.";
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             m_message = " " + (++step) + " source_list_get() type=" + type + ", page=" + page + ", page_size=" + page_size;
             try
@@ -1128,7 +1128,7 @@ namespace IPToUSB
                         }
                         else
                         {
-                            return 7;
+                            return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                         }
                     }
                     else
@@ -1141,13 +1141,13 @@ namespace IPToUSB
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //source-add
@@ -1197,7 +1197,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 this.m_message = this.m_message + "   exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         public int source_add_impl(SourceItemConfig source_item)
@@ -1211,7 +1211,7 @@ namespace IPToUSB
                 if (source_item.type == string.Empty)
                 {
                     m_message = m_message + " " + (++step) + "  type can not empty.";
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
                 string BodyJsonText = JsonConvert.SerializeObject(source_item);
                 m_message = m_message + " " + (++step) + " body=" + BodyJsonText;
@@ -1228,18 +1228,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //source-update
@@ -1293,7 +1293,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         public int source_update_impl(SourceListItem item)
@@ -1307,7 +1307,7 @@ namespace IPToUSB
                 if (item.config.type == string.Empty)
                 {
                     m_message = m_message + " " + (++step) + "  type can not empty.";
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
                 string BodyJsonText = JsonConvert.SerializeObject(item);
                 String tempString = HttpPostWithCookie(API, BodyJsonText);
@@ -1323,18 +1323,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //source-delete
@@ -1362,18 +1362,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -1402,18 +1402,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //stream-status-get
@@ -1444,18 +1444,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //network-card-info
@@ -1489,18 +1489,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //ethernet_network_config
@@ -1534,18 +1534,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //usb_network_config
@@ -1574,18 +1574,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -1614,18 +1614,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //factory_reset
@@ -1653,18 +1653,18 @@ namespace IPToUSB
                     }
                     else
                     {
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = m_message + " " + (++step) + "  exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         #endregion
@@ -3306,7 +3306,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3321,7 +3321,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3335,7 +3335,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3349,7 +3349,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3364,7 +3364,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3378,7 +3378,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3392,7 +3392,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3401,7 +3401,7 @@ namespace IPToUSB
         {
             if (hdmiRxInfoArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -3416,13 +3416,13 @@ namespace IPToUSB
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3456,7 +3456,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3470,7 +3470,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3485,7 +3485,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3500,7 +3500,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3509,7 +3509,7 @@ namespace IPToUSB
         {
             if (hdmiTxInfoArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -3524,13 +3524,13 @@ namespace IPToUSB
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3558,7 +3558,7 @@ namespace IPToUSB
         {
             if (hdmiTxInfoArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -3572,15 +3572,15 @@ namespace IPToUSB
                                 hdmiTxInfoArg.items[i].height[mode_index], hdmiTxInfoArg.items[i].interlaced[mode_index],
                                 hdmiTxInfoArg.items[i].fieldRate[mode_index], hdmiTxInfoArg.items[i].aspectRatio[mode_index]);
                         }
-                        return 7;
+                        return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                     }
                 }
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3595,7 +3595,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3609,7 +3609,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3619,7 +3619,7 @@ namespace IPToUSB
         {
             if (ndiSourceArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -3634,13 +3634,13 @@ namespace IPToUSB
                 }
                 else
                 {
-                    return 7;
+                    return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
                 }
             }
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3674,7 +3674,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3688,7 +3688,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3702,7 +3702,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3716,7 +3716,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3730,7 +3730,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3744,7 +3744,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3758,7 +3758,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3772,7 +3772,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3786,7 +3786,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3800,7 +3800,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3814,7 +3814,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3828,7 +3828,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3842,7 +3842,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3856,7 +3856,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3870,7 +3870,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3884,7 +3884,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3898,7 +3898,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3913,7 +3913,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -3969,7 +3969,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3983,7 +3983,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -3997,7 +3997,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -4011,7 +4011,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -4045,7 +4045,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -4059,7 +4059,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -4073,7 +4073,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -4087,7 +4087,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -4097,7 +4097,7 @@ namespace IPToUSB
         {
             if (boundDevicesArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -4115,7 +4115,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -4125,7 +4125,7 @@ namespace IPToUSB
         {
             if (boundDevicesArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -4134,7 +4134,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -4143,7 +4143,7 @@ namespace IPToUSB
         {
             if (boundDevicesArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -4152,7 +4152,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -4162,7 +4162,7 @@ namespace IPToUSB
         {
             if (boundDevicesArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -4180,7 +4180,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
         //Crestron Api
@@ -4189,7 +4189,7 @@ namespace IPToUSB
         {
             if (boundDevicesArg == null)
             {
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
             try
             {
@@ -4207,7 +4207,7 @@ namespace IPToUSB
             catch (Exception e)
             {
                 m_message = "exception=" + e.Message;
-                return 7;
+                return (int)MW_STATUS_ENUM.MW_STATUS_INVALID_ARG;
             }
         }
 
@@ -4216,7 +4216,7 @@ namespace IPToUSB
         public string sGetAspectRatioString(string aspectRatio)
         {
             int i;
-            for (i = 0; i < 15; ++i)
+            for (i = 0; i < aspectRatios.Length; ++i)
             {
                 if (Math.Abs((double)aspectRatios[i].widthRatio / (double)aspectRatios[i].heightRatio - double.Parse(aspectRatio)) < 0.01)
                 {

@@ -81,7 +81,7 @@ namespace IPToUSB
         }
         public static int zsha256(byte[] src, uint len, uint[] hash)
         {
-            byte[] buf = new byte[64];
+            byte[] buf = new byte[SHA256_BLOCK_SIZE];
             byte[] mem = new byte[SHA256_COVER_SIZE];
             uint index = 0;
             uint i = 0;
