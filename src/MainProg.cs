@@ -4218,7 +4218,7 @@ namespace IPToUSB
             int i;
             for (i = 0; i < aspectRatios.Length; ++i)
             {
-                if (Math.Abs((double)aspectRatios[i].widthRatio / (double)aspectRatios[i].heightRatio - double.Parse(aspectRatio)) < 0.01)
+                if (Math.Abs((double)aspectRatios[i].widthRatio / aspectRatios[i].heightRatio - double.Parse(aspectRatio)) < 0.01)
                 {
                     return string.Format("{0}:{1}", aspectRatios[i].widthRatio, aspectRatios[i].heightRatio);
                 }
@@ -4250,15 +4250,7 @@ namespace IPToUSB
             try
             {
                 Dictionary<String, String> headers = new Dictionary<string, string>() { { "Cookie" , "sid="+m_apiCookie+";userId="+m_username} };
-                string tempString = this.HttpPost(method, body, headers);
-                if (tempString != null)
-                {
-                    return tempString;
-                }
-                else
-                {
-                    return null;
-                }
+                return this.HttpPost(method, body, headers);
             }
             catch (Exception err)
             {
