@@ -137,9 +137,9 @@ namespace IPToUSB
         public SAnnotationDevice() { }
         ~SAnnotationDevice()
         {
-            for (ushort f = 0; f < count; f++)
+            for (ushort i = 0; i < count; i++)
             {
-                info[f] = null;
+                info[i] = null;
             }
             info = null;
             stream = null;
@@ -162,9 +162,9 @@ namespace IPToUSB
         }
         public virtual void Dispose()
         {
-            for(ushort f = 0; f < deviceCount; f++)
+            for(ushort i = 0; i < deviceCount; i++)
             {
-                devices[f] = null;
+                devices[i] = null;
             }
             devices = null;
             deviceCount = 0;
@@ -178,65 +178,65 @@ namespace IPToUSB
                 deviceCount = MAX_BOUND_DEVICE_COUNT;
             }
             devices = new SAnnotationDevice[deviceCount];
-            for (ushort f = 0; f < deviceCount; f++)
+            for (ushort i = 0; i < deviceCount; i++)
             {
-                ushort h = (ushort)stru.device[f].info.Count();
-                devices[f] = new SAnnotationDevice();
-                devices[f].stream = new SAnnotationStreamInfo();
-                devices[f].info = new SAnnotationDeviceInfo[h];
-                for (ushort g = 0; g < h; g++)
+                ushort infoCount = (ushort)stru.device[i].info.Count();
+                devices[i] = new SAnnotationDevice();
+                devices[i].stream = new SAnnotationStreamInfo();
+                devices[i].info = new SAnnotationDeviceInfo[infoCount];
+                for (ushort j = 0; j < infoCount; j++)
                 {
-                    devices[f].info[g] = new SAnnotationDeviceInfo();
+                    devices[i].info[j] = new SAnnotationDeviceInfo();
                 }
-                devices[f].count = h;
-                devices[f].stream.streamIdx = stru.device[f].stream.idx;
-                devices[f].stream.streamName = stru.device[f].stream.name;
-                devices[f].stream.streamAlias = stru.device[f].stream.alias;
-                if (stru.device[f].stream.selected == "True" || stru.device[f].stream.selected == "true")
+                devices[i].count = infoCount;
+                devices[i].stream.streamIdx = stru.device[i].stream.idx;
+                devices[i].stream.streamName = stru.device[i].stream.name;
+                devices[i].stream.streamAlias = stru.device[i].stream.alias;
+                if (stru.device[i].stream.selected == "True" || stru.device[i].stream.selected == "true")
                 {
-                    devices[f].stream.selected = 1;
-                }
-                else
-                {
-                    devices[f].stream.selected = 0;
-                }
-                if (stru.device[f].stream.isAnnotator == "True" || stru.device[f].stream.isAnnotator == "true")
-                {
-                    devices[f].stream.isAnnotator = 1;
+                    devices[i].stream.selected = 1;
                 }
                 else
                 {
-                    devices[f].stream.isAnnotator = 0;
+                    devices[i].stream.selected = 0;
                 }
-                for (ushort g = 0; g < h; g++)
+                if (stru.device[i].stream.isAnnotator == "True" || stru.device[i].stream.isAnnotator == "true")
                 {
-                    devices[f].info[g].serialNumber = stru.device[f].info[g].serialNumber;
-                    devices[f].info[g].deviceName = stru.device[f].info[g].deviceName;
-                    if (stru.device[f].info[g].isAnnotator == "True" || stru.device[f].info[g].isAnnotator == "true")
+                    devices[i].stream.isAnnotator = 1;
+                }
+                else
+                {
+                    devices[i].stream.isAnnotator = 0;
+                }
+                for (ushort j = 0; j < infoCount; j++)
+                {
+                    devices[i].info[j].serialNumber = stru.device[i].info[j].serialNumber;
+                    devices[i].info[j].deviceName = stru.device[i].info[j].deviceName;
+                    if (stru.device[i].info[j].isAnnotator == "True" || stru.device[i].info[j].isAnnotator == "true")
                     {
-                        devices[f].info[g].isAnnotator = 1;
+                        devices[i].info[j].isAnnotator = 1;
                     }
                     else
                     {
-                        devices[f].info[g].isAnnotator = 0;
+                        devices[i].info[j].isAnnotator = 0;
                     }
-                    devices[f].info[g].deviceState = stru.device[f].info[g].state;
-                    devices[f].info[g].annotationState = stru.device[f].info[g].annotation.state;
-                    if (stru.device[f].info[g].annotation.config.enableDraw == "True" || stru.device[f].info[g].annotation.config.enableDraw == "true")
+                    devices[i].info[j].deviceState = stru.device[i].info[j].state;
+                    devices[i].info[j].annotationState = stru.device[i].info[j].annotation.state;
+                    if (stru.device[i].info[j].annotation.config.enableDraw == "True" || stru.device[i].info[j].annotation.config.enableDraw == "true")
                     {
-                        devices[f].info[g].enableDraw = 1;
-                    }
-                    else
-                    {
-                        devices[f].info[g].enableDraw = 0;
-                    }
-                    if (stru.device[f].info[g].annotation.config.enableZoom == "True" || stru.device[f].info[g].annotation.config.enableZoom == "true")
-                    {
-                        devices[f].info[g].enableZoom = 1;
+                        devices[i].info[j].enableDraw = 1;
                     }
                     else
                     {
-                        devices[f].info[g].enableZoom = 0;
+                        devices[i].info[j].enableDraw = 0;
+                    }
+                    if (stru.device[i].info[j].annotation.config.enableZoom == "True" || stru.device[i].info[j].annotation.config.enableZoom == "true")
+                    {
+                        devices[i].info[j].enableZoom = 1;
+                    }
+                    else
+                    {
+                        devices[i].info[j].enableZoom = 0;
                     }
                 }
             }
