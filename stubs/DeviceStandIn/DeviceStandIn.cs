@@ -65,6 +65,10 @@ namespace IPToUSB
                 {
                     return;
                 }
+                catch (ObjectDisposedException)
+                {
+                    return;
+                }
                 string path = context.Request.Url.AbsolutePath;
                 string body = new StreamReader(context.Request.InputStream).ReadToEnd();
                 Console.WriteLine(path + " " + body);
