@@ -4252,9 +4252,9 @@ namespace IPToUSB
                 Dictionary<String, String> headers = new Dictionary<string, string>() { { "Cookie" , "sid="+m_apiCookie+";userId="+m_username} };
                 return this.HttpPost(method, body, headers);
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                return err.Message;
+                throw;
             }
         }
         //Http post to the host
@@ -4265,9 +4265,9 @@ namespace IPToUSB
                 String url = string.Format("http://{0}{1}", m_hostIp, method);
                 return HttpHelper.HttpPost(url, body, headers);
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                return err.Message;
+                throw;
             }
         }
         #endregion

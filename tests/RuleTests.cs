@@ -126,5 +126,15 @@ namespace IPToUSB.Tests
             Assert.Equal(new[] { 13, 13, 13 }, new[] { prog.sHdmiRxDesc(), prog.dante_out_audio_desc(), prog.device_info() });
             Assert.False(called);
         }
+
+        [Fact]
+        public void AnUnreachableDeviceReportsTheNetworkError()
+        {
+            device.Stop();
+            Assert.Equal(7, prog.sLogin());
+            Assert.Contains("refused", prog.GetMessage().ToString());
+            Assert.Equal(7, prog.dante_out_audio_desc());
+            Assert.Contains("refused", prog.GetMessage().ToString());
+        }
     }
 }
