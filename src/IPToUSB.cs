@@ -1180,6 +1180,8 @@ namespace IPToUSB
     public class BodyStructSourceList
     {
         public string type;
+        public ushort page;
+        public ushort page_size;
     }
 
     public class BodyStructUSBNetworkConfig

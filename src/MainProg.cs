@@ -1100,6 +1100,8 @@ namespace IPToUSB
                 m_message = m_message + " " + (++step) + " API=" + API;
                 BodyStructSourceList body = new BodyStructSourceList();
                 body.type = type;
+                body.page = page;
+                body.page_size = page_size;
 
                 string BodyJsonText = JsonConvert.SerializeObject(body);
                 m_message = m_message + " " + (++step) + " body=" + BodyJsonText;

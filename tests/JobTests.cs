@@ -121,7 +121,8 @@ namespace IPToUSB.Tests
             prog.delegate_source_list_get_callback = arg => got = arg;
             prog.sLogin();
             Assert.Equal(0, prog.source_list_get("dynamic", 1, 10));
-            Assert.Equal("dynamic", (string)Sent("/api/source/list")["type"]);
+            JObject list = Sent("/api/source/list");
+            Assert.Equal(new object[] { "dynamic", 1, 10 }, new object[] { (string)list["type"], (int)list["page"], (int)list["page_size"] });
             Assert.Equal(2, got.get_source_list_count());
             Assert.Equal("2", got.selected);
             Assert.Equal("True", got.data[0].config.data.ptz.get_invert_tilt());
